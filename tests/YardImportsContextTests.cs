@@ -32,8 +32,9 @@ public class YardImportsContextTests
     [Fact]
     public void RegistersOnSqlServerWithNamedConnectionAndAppName()
     {
-        Assert.Equal("Microsoft.EntityFrameworkCore.SqlServer", Registered().ProviderName);
-        Assert.Equal("Data Source=localhost;Initial Catalog=Yard;Application Name=YardApp", Registered().GetConnectionString());
+        var database = Registered();
+        Assert.Equal("Microsoft.EntityFrameworkCore.SqlServer", database.ProviderName);
+        Assert.Equal("Data Source=localhost;Initial Catalog=Yard;Application Name=YardApp", database.GetConnectionString());
     }
 
     [Fact]
